@@ -158,6 +158,13 @@ public class Game3d : MonoBehaviour
 		// ЕСЛИ ИГРА НАЧАЛАСЬ
 		if (isStarted == true)
 		{
+			timeInSeconds -= Time.deltaTime;
+			UpdateTime();
+			if (timeInSeconds <= 0)
+			{
+				GameOver();
+			}
+
 			// The timer starts at 0, so the icons refresh on the first frame after Open, then
 			// every timeUpdateHosesInfo seconds.
 			curTimerUpdateHoseInfo -= Time.deltaTime;

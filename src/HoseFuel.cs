@@ -149,6 +149,9 @@ public class HoseFuel : MonoBehaviour
         // The fill counter is reset here, so maxFuel must be set by GenerateOrder before filling
         // starts.
         curFuel = 0;
+        Transform hoseMarker = new GameObject("HoseMarker").transform;
+        hoseMarker.position = currentCar.position;
+        hoses[currentColumn].HoseIn(hoseMarker);
         state = ActionStates.WaitTakingOrder;
         StartCoroutine(AudioSourePlay_Cor(sound_hoseIn, 0.3f));
         FillingWorker.Instance.Check_isNeedGoInKassa();
@@ -270,6 +273,7 @@ public class HoseFuel : MonoBehaviour
         if (TutorialHelpScript.Instance.isTutorialActive)
             TutorialHelpScript.Instance.NextFrame();
         liftTween.PlayReverse();
+        hoses[currentColumn].HoseOut();
         if (CFC.isHaveCap)
             CFC.CloseCap();
         // Dequeue throws if the queue is empty, and it removes the front car even when the check
