@@ -98,6 +98,7 @@ public class HoseFuel : MonoBehaviour
     }
 
     public Hose[] hoses;
+    Hose hoseInCar;
 
     [Header("Bot")]
     public Bot_FillingWorker bot;
@@ -151,7 +152,8 @@ public class HoseFuel : MonoBehaviour
         curFuel = 0;
         Transform hoseMarker = new GameObject("HoseMarker").transform;
         hoseMarker.position = currentCar.position;
-        hoses[currentColumn].HoseIn(hoseMarker);
+        hoseInCar = hoses[currentColumn];
+        hoseInCar.HoseIn(hoseMarker);
         state = ActionStates.WaitTakingOrder;
         StartCoroutine(AudioSourePlay_Cor(sound_hoseIn, 0.3f));
         FillingWorker.Instance.Check_isNeedGoInKassa();
@@ -273,7 +275,7 @@ public class HoseFuel : MonoBehaviour
         if (TutorialHelpScript.Instance.isTutorialActive)
             TutorialHelpScript.Instance.NextFrame();
         liftTween.PlayReverse();
-        hoses[currentColumn].HoseOut();
+        hoseInCar.HoseOut();
         if (CFC.isHaveCap)
             CFC.CloseCap();
         // Dequeue throws if the queue is empty, and it removes the front car even when the check

@@ -40,6 +40,8 @@ public class ShiftTests
 
         Place("Player", -10, 0);
         Tap("BtnHoseIn");
+        TweenPosition hose = pump.hoses[pump.currentColumn].hoseEndTr.GetComponent<TweenPosition>();
+        Assert.True(hose.enabled && Shown("HoseMarker"));
         Run(0.05f);
         Tap("BtnTakeOrder");
         Order order = pump.currentOrder;
@@ -73,7 +75,10 @@ public class ShiftTests
         Assert.Equal((int)order.cost, PlayerPrefs.GetInt("Records"));
 
         Place("Player", -10, 0);
+        Assert.False(Shown("HoseMarker"));
+        Assert.NotEqual(new Vector3(), hose.to);
         Tap("BtnHoseOut");
+        Assert.Equal(new Vector3(), hose.to);
         Assert.Equal(ActionStates.WaitCar, pump.state);
         Run(0.05f);
         Assert.False(car);
