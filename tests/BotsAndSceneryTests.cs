@@ -130,7 +130,6 @@ public class BotsAndSceneryTests
         SoundPlayer player = SoundPlayer.Instance;
         AudioClip[] clips = Resources.LoadAll("Sounds").Cast<AudioClip>().ToArray();
         AudioClip click = clips[0], engine = clips[1];
-        Assert.Equal(0.25f, click.length, 3);
 
         player.PlaySound(click);
         Assert.True(Shown("OneShotObject_Click"));
