@@ -80,8 +80,9 @@ public static class Game3dScene
         TP tp = game.player.AddComponent<TP>();
         tp.player = game.player;
         tp.respawn = Child(root, "Respawn", 0, -6);
-        Child(root, "TeleportZone", 30).tag = "TriggerTP";
-        Box(root.transform.Find("TeleportZone").gameObject, 4);
+        GameObject teleport = Child(root, "TeleportZone", 30);
+        teleport.tag = "TriggerTP";
+        Box(teleport, 4);
 
         // The screens: selection, game, controls and game over.
         Select3d select = Child(root, "Select").AddComponent<Select3d>();

@@ -61,7 +61,9 @@ public static class MapScene
         panel.workplaceParent = Widget(info, "Workplaces", 620, 200).gameObject;
         panel.upgradeButton = Button(info, "BtnUpgradeStation", panel, "OpenGasStationUpgradeWindow").gameObject;
         panel.makeBrandButton = Button(info, "BtnMakeBrand", null, null).gameObject;
-        Button(info, "BtnEnterStation", null, null).opens = Hidden(root, "Location");
+        GameObject location = Hidden(root, "Location");
+        location.AddComponent<LocationScript>();
+        Button(info, "BtnEnterStation", null, null).opens = location;
         panel.upgradeWarningWindow = Window(root, "UpgradeWarning");
         Label(panel.upgradeWarningWindow, "WarningText", "Upgrade the station to open this slot");
         Button(panel.upgradeWarningWindow, "BtnCloseWarning", panel, "CloseUpgradeStationWarningDialog");
@@ -188,12 +190,11 @@ public static class MapScene
         casino.minReward = 100;
         casino.maxReward = 500;
 
-        // The map tutorial and the way into GAME3D.
+        // The map tutorial.
         TutorialsController tutorial = Child(root, "MapTutorial").AddComponent<TutorialsController>();
         tutorial.tutorialContainer = Window(root, "MapTutorialWindow");
         tutorial.label = Label(tutorial.tutorialContainer, "MapTutorialText");
         tutorial.texts = new[] { "Tap a station", "Tap a slot to hire", "Collect the cash boxes" };
-        root.transform.Find("Location").gameObject.AddComponent<LocationScript>();
 
         root.SetActive(true);
     }
