@@ -131,6 +131,7 @@ public static class Game3dScene
         Kassa kassa = Add<Kassa>(root, "Kassa", 0, -12);
         Box(kassa.gameObject, 4);
         game.KassaSprite = Add<SpriteRenderer>(kassa.gameObject, "KassaSign");
+        game.KassaSprite.enabled = false;
         game.kassaUI = Window(root, "KassaWindow");
         game.ordersGrid = Add<UIGrid>(game.kassaUI, "Orders").transform;
         game.ordersGrid.gameObject.AddComponent<UICenterOnClick>();
@@ -169,6 +170,8 @@ public static class Game3dScene
         for (int i = 0; i < 8; i++)
             game.infoSprites[i] = Art("PumpState" + i);
         game.botInfoSprites = new[] { Art("BotOn"), Art("BotOff") };
+        foreach (UI2DSprite icon in game.botInfoSpritesUI)
+            icon.sprite2D = game.botInfoSprites[0];
         game.timeUpdateHosesInfo = 1;
 
         route.itemPerRoute = 3;

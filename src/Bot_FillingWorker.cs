@@ -24,6 +24,7 @@ public class Bot_FillingWorker : MonoBehaviour
     {
         isBotActive = true;
         hoseFuelForThisBot.bot = this;
+        FillingWorker.Instance.Check_isNeedGoInKassa();
     }
 
     /// <summary>
@@ -33,6 +34,7 @@ public class Bot_FillingWorker : MonoBehaviour
     {
         isBotActive = false;
         hoseFuelForThisBot.bot = null;
+        FillingWorker.Instance.Check_isNeedGoInKassa();
     }
 
     public void SetCurHose(HoseFuel hose)
@@ -89,6 +91,7 @@ public class Bot_FillingWorker : MonoBehaviour
 
     public void BtnPayOrder_Bot()
     {
-        hoseFuelForThisBot.WaitHoseOut();
+        if (isBotActive)
+            hoseFuelForThisBot.WaitHoseOut();
     }
 }

@@ -14,6 +14,7 @@ public class FillingWorker : MonoBehaviour
     public float speed;
 
     HoseFuel curHose;
+    HoseFuel orderHose;
 
     void Awake()
     {
@@ -55,13 +56,14 @@ public class FillingWorker : MonoBehaviour
 
     public void BtnTakeOrder()
     {
-        curHose.GenerateOrder(true);
+        orderHose = curHose;
+        orderHose.GenerateOrder(true);
         Game3d.Instance.windowTakeOrder.SetActive(true);
     }
 
     public void BtnOrderAccepted()
     {
-        curHose.OrderAccepted();
+        orderHose.OrderAccepted();
         Game3d.Instance.windowTakeOrder.SetActive(false);
     }
 

@@ -28,6 +28,15 @@ public class MakeBrand : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// The window starts with its first colour and first icon chosen, so a brand always has both.
+    /// </summary>
+    void Start()
+    {
+        SelectCurrentBrandColor(0);
+        SelectCurrentBrandIcon(0);
+    }
+
     public void SelectCurrentBrandColor(int index)
     {
         selectedBrandColor = brandColors[index];

@@ -39,6 +39,20 @@ public class BotsAndSceneryTests
     }
 
     [Fact]
+    public void ABotTurnedOffAtTheCashDeskLeavesItsOrderToThePlayer()
+    {
+        Game3d game = Enter(0, cars: "CarLeft");
+        RunUntil(() => Pump(0).state == ActionStates.WaitGoToCashbox);
+        Tap("BotIcon0");
+        Place("Bot0", 0, -12);
+        Place("Player", 0, -12);
+        Assert.Equal(ActionStates.WaitGoToCashbox, Pump(0).state);
+        Tap("BtnKassa");
+        Tap("OrderRow(Clone)");
+        Assert.Equal((int)Pump(0).currentOrder.cost, game.currentScore);
+    }
+
+    [Fact]
     public void TutorialRunsThroughThePumpStepsOnTheFirstRunOnly()
     {
         Enter(1, firstRun: true);

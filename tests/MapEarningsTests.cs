@@ -29,6 +29,12 @@ public class MapEarningsTests
         Assert.Equal(15, RewardedVideoController.Instance.currency);
         Assert.Equal(15, PlayerPrefs.GetInt("Records"));
         Assert.Equal(0, Box(0).currentMoney);
+
+        Map(clear: false);
+        Assert.Equal(15, RewardedVideoController.Instance.currency);
+        Run(10);
+        Tap("CashBox0");
+        Assert.Equal(30, PlayerPrefs.GetInt("Records"));
     }
 
     [Fact]
@@ -129,6 +135,20 @@ public class MapEarningsTests
         Assert.Equal(new Color(0, 0, 1), game.gasStationColorMaterial.color);
         Assert.Equal("IconWing", game.labelMaterial.mainTexture.name);
         Assert.Equal("Sunrise", game.gasStationNameTexts[1].text);
+    }
+
+    [Fact]
+    public void ABrandCreatedWithOnlyAColourWearsTheFirstIcon()
+    {
+        Map();
+        Tap("Station0");
+        MakeBrand brand = MakeBrand.Instance;
+        Assert.True(brand.brandColorButtons[0].backlight.activeSelf && brand.brandIconButtons[0].backlight.activeSelf);
+        brand.SelectCurrentBrandColor(2);
+        brand.CreateBrand();
+        Tap("BtnEnterStation");
+        Run(0.1f);
+        Assert.Equal("IconDrop", Game3d.Instance.labelMaterial.mainTexture.name);
     }
 
     [Fact]

@@ -43,6 +43,9 @@ public class ShiftTests
         TweenPosition hose = pump.hoses[pump.currentColumn].hoseEndTr.GetComponent<TweenPosition>();
         Assert.True(hose.enabled && Shown("HoseMarker"));
         Run(0.05f);
+        Assert.True(Shown("BtnTakeOrder") && !Shown("BtnHoseIn"));
+        foreach (GasTypes.GasType gas in GasTypes.Instance.gasTypes)
+            gas.pricePerLiter += 0.037f;
         Tap("BtnTakeOrder");
         Order order = pump.currentOrder;
         Assert.Equal(order.orderNum, Get<UILabel>("OrderNum").text);
@@ -51,11 +54,13 @@ public class ShiftTests
         Assert.Equal(order.liters, System.Math.Round(order.liters, 2), 3);
         Assert.Equal(GasTypes.Instance.gasTypes[pump.currentColumn].gasName, Get<UILabel>("OrderGas").text);
         Assert.Equal(order.cost.ToString(), Get<UILabel>("OrderCost").text);
+        Assert.Equal(Mathf.Round(order.liters * GasTypes.Instance.gasTypes[pump.currentColumn].pricePerLiter * 100f) / 100f, order.cost);
         Tap("BtnAcceptOrder");
         Assert.False(Shown("TakeOrderWindow"));
         Run(0.05f);
         Tap("BtnTools");
         Run(0.05f);
+        Assert.False(Shown("BtnTools") || Shown("BtnTakeOrder"));
         Tap("BtnFix");
         Run(0.5f);
         Assert.InRange(pump.filligImage.fillAmount, 0.1f, 0.9f);
@@ -81,8 +86,22 @@ public class ShiftTests
         Assert.Equal(new Vector3(), hose.to);
         Assert.Equal(ActionStates.WaitCar, pump.state);
         Run(0.05f);
-        Assert.False(car);
+        Assert.False(car || Shown("BtnHoseOut"));
         RunUntil(() => pump.CFC != null && pump.CFC != car, 3);
+    }
+
+    [Fact]
+    public void TheOrderWindowAcceptsAtItsPumpAfterThePlayerWalksOff()
+    {
+        Enter(1, cars: "CarLeft");
+        Run(0.2f);
+        Place("Player", -10, 0);
+        Tap("BtnHoseIn");
+        Run(0.05f);
+        Tap("BtnTakeOrder");
+        Place("Player", 0, -6);
+        Tap("BtnAcceptOrder");
+        Assert.Equal(ActionStates.WaitGearboxOpen, Pump(0).state);
     }
 
     [Fact]

@@ -85,7 +85,7 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip oneShot)
