@@ -120,13 +120,13 @@ namespace UnityStandardAssets.CrossPlatformInput
         }
 
         /// <summary>
-        /// On release the axis takes one step of that same size toward 0.
+        /// On release the axis takes one step of at most returnToCentreSpeed*deltaTime toward 0.
         /// </summary>
         private void Stop()
         // called when theres no input given.
         {
             // update the virtual axis position
-            m_Axis.Update(Mathf.MoveTowards(m_Axis.GetValue, 0, responseSpeed*Time.deltaTime));
+            m_Axis.Update(Mathf.MoveTowards(m_Axis.GetValue, 0, returnToCentreSpeed*Time.deltaTime));
         }
 
     }
