@@ -52,7 +52,7 @@ public static class CustomTools
             elements[i].GetComponent<UI2DSprite>().sprite2D = sprite;
     }
 
-    public static void DesroyGridElements(List<GameObject> elements)
+    public static void DestroyGridElements(List<GameObject> elements)
     {
         foreach (GameObject element in elements)
             Object.Destroy(element);

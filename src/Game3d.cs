@@ -308,7 +308,7 @@ public class Game3d : MonoBehaviour
 		// instead.
 		if (hoseFuel.bot != null)
 		{
-			hoseFuel.StartPoutGas();
+			hoseFuel.StartPourGas();
 		}
 		else
 		{
@@ -322,12 +322,12 @@ public class Game3d : MonoBehaviour
 		{
 			if (_hose.bot == null)
 			{
-				_hose.StartPoutGas();
+				_hose.StartPourGas();
 			}
 		}
 	}
 
-	public void WrieInOrder(Order _order)
+	public void WriteInOrder(Order _order)
 	{
 		order_orderNumUI.text = _order.orderNum;
 		order_LitersUI.text = "" + _order.liters;
@@ -363,7 +363,7 @@ public class Game3d : MonoBehaviour
 			if (_hose.bot == null && _hose.state == ActionStates.WaitGoToCashbox)
 			{
 				GameObject _tmp = Instantiate(orderInKassaPrefab, ordersGrid) as GameObject;
-				_tmp.GetComponent<OrderInKassa> ().WrieInOrder (_hose.currentOrder, _hose);
+				_tmp.GetComponent<OrderInKassa> ().WriteInOrder (_hose.currentOrder, _hose);
 			}
 		}
 

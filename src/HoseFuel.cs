@@ -155,7 +155,7 @@ public class HoseFuel : MonoBehaviour
         hoseInCar = hoses[currentColumn];
         hoseInCar.HoseIn(hoseMarker);
         state = ActionStates.WaitTakingOrder;
-        StartCoroutine(AudioSourePlay_Cor(sound_hoseIn, 0.3f));
+        StartCoroutine(AudioSourcePlay_Cor(sound_hoseIn, 0.3f));
         FillingWorker.Instance.Check_isNeedGoInKassa();
 
     }
@@ -175,7 +175,7 @@ public class HoseFuel : MonoBehaviour
             TutorialHelpScript.Instance.NextFrame(CFC.coloredParts[0].gameObject);
         state = ActionStates.WaitForStartFixing;
     }
-    public void StartPoutGas()
+    public void StartPourGas()
     {
         if (enableLogs)
             Debug.Log("Action 6");
@@ -189,7 +189,7 @@ public class HoseFuel : MonoBehaviour
                 CFC.GetComponent<CarDamageGenerator>().SetRecover(true, speedFueling);
             }
 
-            StartCoroutine(AudioSourePlay_Cor(sound_Filling, 0));
+            StartCoroutine(AudioSourcePlay_Cor(sound_Filling, 0));
         }
 
     }
@@ -217,7 +217,7 @@ public class HoseFuel : MonoBehaviour
                         Debug.Log("Action 7");
                     state = ActionStates.WaitTakingMoney;
                     sound_Filling.Stop();
-                    StartCoroutine(AudioSourePlay_Cor(sound_FillingEnd, 0.3f));
+                    StartCoroutine(AudioSourcePlay_Cor(sound_FillingEnd, 0.3f));
                 }
                 // fillAmount can go slightly above 1 on the last frame; the Image clamps it. If
                 // maxFuel is 0, this divides by zero.
@@ -290,7 +290,7 @@ public class HoseFuel : MonoBehaviour
         CFC = null;
         currentCar = null;
         state = ActionStates.WaitCar;
-        StartCoroutine(AudioSourePlay_Cor(sound_hoseOut, 0.3f));
+        StartCoroutine(AudioSourcePlay_Cor(sound_hoseOut, 0.3f));
         StartCoroutine(ActivateStopper());
     }
     IEnumerator ActivateStopper()
@@ -375,9 +375,9 @@ public class HoseFuel : MonoBehaviour
         currentOrder.gasName = GasTypesInstance.gasTypes[type].gasName;
         currentOrder.cost = _cost;
         if (_isPlayer)
-            Game3d.Instance.WrieInOrder(currentOrder);
+            Game3d.Instance.WriteInOrder(currentOrder);
     }
-    IEnumerator AudioSourePlay_Cor(AudioSource _as,float _time)
+    IEnumerator AudioSourcePlay_Cor(AudioSource _as,float _time)
     {
         yield return new WaitForSeconds(_time);
         _as.Play();

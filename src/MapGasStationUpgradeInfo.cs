@@ -91,7 +91,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
     private List<GameObject> workerStarsCurrentLevel = new List<GameObject>();
     private List<GameObject> workerStarsNextLevel = new List<GameObject>();
 
-    List<WorkPlace> gasStationWorklaces = new List<WorkPlace>();
+    List<WorkPlace> gasStationWorkplaces = new List<WorkPlace>();
 
     private void OnEnable()
     {
@@ -229,7 +229,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
             gsLevel = selectedGasStationData.level;
             // numberOfWorkplaces is filled from the station's maxLevel field.
             numberOfWorkplaces = selectedGasStationData.maxLevel;
-            gasStationWorklaces = selectedGasStationData.workplaces;
+            gasStationWorkplaces = selectedGasStationData.workplaces;
 
             gasStationNameLabel.text = selectedGasStationData.name;
 
@@ -268,7 +268,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
     {
         CustomTools.ToggleGridElements(workplacesObjects, maxNumberOfWorkplaces);
 
-        // Indexes gasStationWorklaces with the grid index, so every station needs at least
+        // Indexes gasStationWorkplaces with the grid index, so every station needs at least
         // maxNumberOfWorkplaces slot entries. A shorter list throws here.
         for (int i = 0; i < workplacesObjects.Count; i++)
         {
@@ -276,12 +276,12 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
 
             // A slot type matching none of the three branches leaves its element showing the
             // previous station's data.
-            if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Disable)
-                mWP.SetWorkerPlace(gasStationWorklaces[i], Locked);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Free)
-                mWP.SetWorkerPlace(gasStationWorklaces[i], Free);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Busy)
-                mWP.SetWorkerPlace(gasStationWorklaces[i], Busy);
+            if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Disable)
+                mWP.SetWorkerPlace(gasStationWorkplaces[i], Locked);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Free)
+                mWP.SetWorkerPlace(gasStationWorkplaces[i], Free);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Busy)
+                mWP.SetWorkerPlace(gasStationWorkplaces[i], Busy);
         }
     }
 
@@ -299,12 +299,12 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
 
             // Free and Busy slots both use the plain workplace sprite in this view. Only locked
             // slots look different.
-            if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Disable)
-                mWP.CurrentLevelUpgradeInfo(gasStationWorklaces[i], Locked);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Free)
-                mWP.CurrentLevelUpgradeInfo(gasStationWorklaces[i], WorkPlace);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Busy)
-                mWP.CurrentLevelUpgradeInfo(gasStationWorklaces[i], WorkPlace);
+            if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Disable)
+                mWP.CurrentLevelUpgradeInfo(gasStationWorkplaces[i], Locked);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Free)
+                mWP.CurrentLevelUpgradeInfo(gasStationWorkplaces[i], WorkPlace);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Busy)
+                mWP.CurrentLevelUpgradeInfo(gasStationWorkplaces[i], WorkPlace);
         }
     }
 
@@ -318,13 +318,13 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
             // is stored. For example, at level 2 the slot at index 1 is shown with the workplace
             // sprite.
             if (i == gsLevel - 1)
-                mWP.NextLevelUpgradeInfo(gasStationWorklaces[i], WorkPlace);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Disable)
-                mWP.NextLevelUpgradeInfo(gasStationWorklaces[i], Locked);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Free)
-                mWP.NextLevelUpgradeInfo(gasStationWorklaces[i], WorkPlace);
-            else if (gasStationWorklaces[i].slotType == TypeOfWorkPlace.Busy)
-                mWP.NextLevelUpgradeInfo(gasStationWorklaces[i], WorkPlace);
+                mWP.NextLevelUpgradeInfo(gasStationWorkplaces[i], WorkPlace);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Disable)
+                mWP.NextLevelUpgradeInfo(gasStationWorkplaces[i], Locked);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Free)
+                mWP.NextLevelUpgradeInfo(gasStationWorkplaces[i], WorkPlace);
+            else if (gasStationWorkplaces[i].slotType == TypeOfWorkPlace.Busy)
+                mWP.NextLevelUpgradeInfo(gasStationWorkplaces[i], WorkPlace);
         }
     }
 
@@ -332,7 +332,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
     void SetWorkerStarsOnCurrentLVL()
     {
         //delete all grid elements
-        CustomTools.DesroyGridElements(workerStarsCurrentLevel);
+        CustomTools.DestroyGridElements(workerStarsCurrentLevel);
 
         //create a new one
         workerStarsCurrentLevel = CustomTools.SetGrid(workerStarsParentCurrentLevel, prefabStarDisable, selectedWorkplace.workplace.level, TypeOfResizeWidget.BaseOnHeight, 5);
@@ -349,7 +349,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
     void SetWorkerStarsOnNextLVL()
     {
         //delete all grid elements
-        CustomTools.DesroyGridElements(workerStarsNextLevel);
+        CustomTools.DestroyGridElements(workerStarsNextLevel);
 
         //create a new one
         workerStarsNextLevel = CustomTools.SetGrid(workerStarsParentNextLevel, prefabStarDisable, selectedWorkplace.workplace.level + 1, TypeOfResizeWidget.BaseOnHeight, 5);

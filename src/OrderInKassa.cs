@@ -8,7 +8,7 @@ public class OrderInKassa : MonoBehaviour
     public UILabel order_CostUI;
     private HoseFuel hoseFuel;
     private Order order;
-    public void WrieInOrder(Order _order, HoseFuel _hoseFuel)
+    public void WriteInOrder(Order _order, HoseFuel _hoseFuel)
     {
         order = _order;
         hoseFuel = _hoseFuel;

@@ -71,7 +71,7 @@ public class BotsAndSceneryTests
         pump.OrderAccepted();
         Assert.False(outline.enabled);
         pump.GetTools();
-        pump.StartPoutGas();
+        pump.StartPourGas();
         RunUntil(() => pump.state == ActionStates.WaitTakingMoney, 3);
         pump.TakeMoney();
         pump.WaitHoseOut();

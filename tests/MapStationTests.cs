@@ -151,7 +151,7 @@ public class MapStationTests
         CustomTools.SetStarsSprite(row, 1);
         Assert.Equal(new[] { true, true, false }, row.Select(e => e.activeSelf));
         Assert.Equal(new[] { true, false, false }, row.Select(e => e.GetComponent<MapWorkplaceStar>().isEnable));
-        CustomTools.DesroyGridElements(row);
+        CustomTools.DestroyGridElements(row);
         Engine.Frame(0.05f);
         Assert.Empty(row);
         Assert.Equal(5, parent.transform.childCount);

@@ -158,10 +158,10 @@ public class ShiftTests
     {
         Enter(1);
         Pump(0).state = ActionStates.WaitGearboxOpen;
-        Pump(0).StartPoutGas();
+        Pump(0).StartPourGas();
         Assert.Equal(ActionStates.WaitGearboxOpen, Pump(0).state);
         Pump(0).state = ActionStates.WaitForStartFixing;
-        Pump(0).StartPoutGas();
+        Pump(0).StartPourGas();
         Assert.Equal(ActionStates.Fixing, Pump(0).state);
     }
 
