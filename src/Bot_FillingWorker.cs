@@ -79,7 +79,7 @@ public class Bot_FillingWorker : MonoBehaviour
         }
     }
 
-    public void BtnTakeFood_Bot()
+    public void BtnGiveGas_Bot()
     {
         Game3d.Instance.BtnGiveGas(System.Array.IndexOf(Game3d.Instance.hoseFuels_All, hoseFuelForThisBot));
     }

@@ -331,7 +331,7 @@ public class HoseFuel : MonoBehaviour
                 switch (state)
                 {
                     case ActionStates.WaitForStartFixing:
-                        bot.BtnTakeFood_Bot();
+                        bot.BtnGiveGas_Bot();
                         break;
                     case ActionStates.WaitTakingMoney:
                         bot.BtnTakeMoney_Bot();
