@@ -115,7 +115,7 @@ public class Game3d : MonoBehaviour
 		Instance = this;
 
 		// Screen Always ON
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// The scene stays frozen until Open sets the time scale back to 1. Update's timer runs on
 		// scaled time, so the pump icons don't refresh while frozen.
 		Time.timeScale = 0;
@@ -362,7 +362,7 @@ public class Game3d : MonoBehaviour
 			// Only unattended pumps whose car is waiting at the cash desk get a row.
 			if (_hose.bot == null && _hose.state == ActionStates.WaitGoToCashbox)
 			{
-				GameObject _tmp = Instantiate(orderInKassaPrefab, ordersGrid) as GameObject;
+				GameObject _tmp = Instantiate(orderInKassaPrefab, ordersGrid);
 				_tmp.GetComponent<OrderInKassa> ().WriteInOrder (_hose.currentOrder, _hose);
 			}
 		}

@@ -253,11 +253,7 @@ public class HoseFuel : MonoBehaviour
     {
         if (enableLogs)
             Debug.Log("Action 9");
-        if (bot == null)
-        {
-            
-        }
-        else
+        if (bot != null)
         {
             // A bot-served pump pays cost times the bot's multiplier here; with a cost of 30 and a
             // multiplier of 1.5 that is 45 after truncation.
@@ -368,7 +364,7 @@ public class HoseFuel : MonoBehaviour
         _cost = Mathf.Round(_cost * 100f) / 100f;
         Game3d.Instance.randomNumberOrder++;
         // The order counter is shared by all pumps, so order numbers are unique across the scene.
-        string orderNum = "# " + Game3d.Instance.randomNumberOrder + string.Empty;
+        string orderNum = "# " + Game3d.Instance.randomNumberOrder;
         currentOrder = new Order();
         currentOrder.orderNum = orderNum;
         currentOrder.liters = maxFuel;

@@ -343,7 +343,7 @@ public class MapGasStationUpgradeInfo : MonoBehaviour
         if (selectedWorkplace.workplace.level == 0)
             workerCurrentLevelLVLabel.gameObject.SetActive(false);
         else
-            workerCurrentLevelLVLabel.gameObject.SetActive(true); ;
+            workerCurrentLevelLVLabel.gameObject.SetActive(true);
     }
 
     void SetWorkerStarsOnNextLVL()

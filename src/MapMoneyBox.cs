@@ -82,7 +82,7 @@ public class MapMoneyBox : MonoBehaviour
 
         if (isEnable)
         {
-            currentDate = System.DateTime.Now;
+            currentDate = DateTime.Now;
 
             // With no saved time, the default is the current time, so the first run gets no
             // offline earnings.

@@ -18,7 +18,7 @@ public class SoundPlayer : MonoBehaviour {
   private bool canStop = false;
 
   private Dictionary<string, AudioClip> sounds = new Dictionary<string, AudioClip>();
-  private System.Collections.Generic.SortedList<string, GameObject> loopObjectsList = new System.Collections.Generic.SortedList<string, GameObject>();
+  private SortedList<string, GameObject> loopObjectsList = new SortedList<string, GameObject>();
 
   void Awake()
   {

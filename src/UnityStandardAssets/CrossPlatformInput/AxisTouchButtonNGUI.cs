@@ -64,7 +64,7 @@ namespace UnityStandardAssets.CrossPlatformInput
                     // If several other buttons share the name, the last match found is kept.
                     if (otherTouchButtons[k].axisName == axisName && otherTouchButtons[k] != this)
                     {
-                        m_PairedWith = otherTouchButtons[k] as AxisTouchButtonNGUI;
+                        m_PairedWith = otherTouchButtons[k];
                     }
                 }
 				
